@@ -4,26 +4,6 @@ using GoogleMobileAds.Api;
 using UnityEngine;
 
 /// <summary>
-/// Scenes passed to NavigationManager.ReplaceScene. Members are numbered from 0 in declaration
-/// order.
-/// </summary>
-public enum GameScene
-{
-    MAINMENU,
-    CHARACTERSELECTION,
-    LEVELSELECTION,
-    MOMMYCARE,
-    MOMMYCHECKUP,
-    SURGERY,
-    BABYCARE,
-    BABYDRESSUP,
-    WORLDTOUR,
-    FINDPATH,
-    WIRES,
-    HITIT,
-    DIFFERENCE,
-}
-/// <summary>
 /// WIRESCENE_MODE is what WireMatchMiniGameView.Start stores in GameManager.currentScene.
 /// </summary>
 public static class GameUtils
