@@ -46,7 +46,7 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
-			scene.Clear();
+			scene.ToList().ForEach(MarkDestroyed);
 			invokes.Clear();
 			destroys.Clear();
 			contacts.Clear();
