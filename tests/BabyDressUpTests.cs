@@ -93,8 +93,7 @@ public class BabyDressUpTests
 	{
 		foreach (int unlocked in new[] { 4, 5, 7 }) {
 			Play.Start("UnlockedCharacters=1", "UnlockedLevelsCharacter1=" + unlocked);
-			NavigationManager.instance.ReplaceScene(GameScene.BABYDRESSUP);
-			Engine.Frame();
+			Play.Open(GameScene.BABYDRESSUP);
 			Play.Tap("BabyDressUp/Grids/Pacifiers/Pacifier1");
 			Assert.Equal(unlocked == 5 ? 6 : unlocked, PlayerPrefs.GetInt("UnlockedLevelsCharacter1"));
 		}

@@ -24,6 +24,23 @@ static class Play
 		Engine.Drag(Find(path), Enumerable.Range(0, xy.Length / 2).Select(i => new Vector2(xy[2 * i], xy[2 * i + 1])).ToArray(), hold);
 	}
 
+	public static GameScene Top()
+	{
+		return (GameScene)NavigationManager.instance.navigationStack.Peek();
+	}
+
+	/// <summary>Opens a screen as the game's own navigation does.</summary>
+	public static void Open(GameScene scene)
+	{
+		NavigationManager.instance.ReplaceScene(scene);
+		Engine.Frame();
+	}
+
+	public static string Sprite(string path)
+	{
+		return Find(path).GetComponent<UnityEngine.UI.Image>().sprite.name;
+	}
+
 	public static int Count(string line)
 	{
 		return Engine.Output.Count(l => l == line);

@@ -5,17 +5,6 @@ using Xunit;
 
 public class StartTests
 {
-	static GameScene Top()
-	{
-		return (GameScene)NavigationManager.instance.navigationStack.Peek();
-	}
-
-	static void Open(GameScene scene)
-	{
-		NavigationManager.instance.ReplaceScene(scene);
-		Engine.Frame();
-	}
-
 	[Fact]
 	public void TheManagersWakeOnceAndPlayOpensCharacterSelection()
 	{
@@ -29,7 +18,7 @@ public class StartTests
 		Assert.Equal(1, Play.Count("screen: MainMenu"));
 		Assert.True(Play.Tap("MainMenu/Play"));
 		Assert.Equal(1, Play.Count("sound: buttonClick"));
-		Assert.Equal(GameScene.CHARACTERSELECTION, Top());
+		Assert.Equal(GameScene.CHARACTERSELECTION, Play.Top());
 		Assert.Null(Engine.Find("MainMenu"));
 	}
 
@@ -43,15 +32,15 @@ public class StartTests
 			(GameScene.SURGERY, GameScene.LEVELSELECTION), (GameScene.BABYCARE, GameScene.LEVELSELECTION),
 			(GameScene.BABYDRESSUP, GameScene.LEVELSELECTION), (GameScene.WORLDTOUR, GameScene.LEVELSELECTION) };
 		foreach (var (scene, parent) in parents) {
-			Open(scene);
+			Play.Open(scene);
 			Engine.PressKey(KeyCode.Escape);
-			Assert.True(parent == Top(), scene + " went to " + Top());
+			Assert.True(parent == Play.Top(), scene + " went to " + Play.Top());
 		}
 		foreach (GameScene miniGame in new[] { GameScene.FINDPATH, GameScene.WIRES, GameScene.HITIT, GameScene.DIFFERENCE }) {
-			Open(miniGame);
+			Play.Open(miniGame);
 			GameManager.instance.miniGamePlayed = 0;
 			Engine.PressKey(KeyCode.Escape);
-			Assert.Equal(GameScene.WORLDTOUR, Top());
+			Assert.Equal(GameScene.WORLDTOUR, Play.Top());
 			Assert.Equal(1, GameManager.instance.miniGamePlayed);
 		}
 	}
@@ -61,13 +50,13 @@ public class StartTests
 	{
 		Play.Start();
 		Engine.PressKey(KeyCode.Escape);
-		Assert.Equal(GameScene.MAINMENU, Top());
+		Assert.Equal(GameScene.MAINMENU, Play.Top());
 		Assert.Single(NavigationManager.instance.navigationStack);
 
-		Open(GameScene.LEVELSELECTION);
+		Play.Open(GameScene.LEVELSELECTION);
 		GameManager.instance.isGamePaused = true;
 		Engine.PressKey(KeyCode.Escape);
-		Assert.Equal(GameScene.LEVELSELECTION, Top());
+		Assert.Equal(GameScene.LEVELSELECTION, Play.Top());
 	}
 
 	[Fact]
@@ -89,9 +78,9 @@ public class StartTests
 		Assert.All(buttons, b => Assert.False(b.enabled));
 		Assert.Equal(1, GameManager.instance.characterSelected);
 		Engine.Wait(1.9f);
-		Assert.Equal(GameScene.CHARACTERSELECTION, Top());
+		Assert.Equal(GameScene.CHARACTERSELECTION, Play.Top());
 		Engine.Wait(0.1f);
-		Assert.Equal(GameScene.LEVELSELECTION, Top());
+		Assert.Equal(GameScene.LEVELSELECTION, Play.Top());
 	}
 
 	[Fact]
@@ -116,7 +105,7 @@ public class StartTests
 
 		PlayerPrefs.SetInt("UnlockedLevelsCharacter3", 3);
 		Assert.True(Play.Tap("LevelSelection/Levels/Level1"));
-		Open(GameScene.LEVELSELECTION);
+		Play.Open(GameScene.LEVELSELECTION);
 		Engine.Wait(1.5f);
 		Assert.Equal(1, Play.Count("ad: Chartboost interstitial at Mid"));
 		Assert.True(Play.Find("LevelSelection/Levels/Level3").GetComponent<Button>().enabled);
@@ -129,7 +118,7 @@ public class StartTests
 		Assert.Equal(4, GameManager.instance.levelSelectionPosition3);
 		Assert.Equal(2, Play.Count("sound: sparkle"));
 		Engine.Wait(0.5f);
-		Assert.Equal(GameScene.SURGERY, Top());
+		Assert.Equal(GameScene.SURGERY, Play.Top());
 	}
 
 	[Fact]
