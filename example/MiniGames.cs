@@ -5,9 +5,74 @@ using UnityEngine.UI;
 
 public static partial class Scene
 {
+	/// <summary>
+	/// Ten levels of one layout under Background (child 0 is never chosen): 30 cells in rows of 5
+	/// at child 0, the destinations at child 3 and the robots at child 4. Cell i stands at
+	/// (100 + 100 * (i % 5), 100 + 100 * (i / 5)); cell 12 is a wall. The blue robot stands on
+	/// cell 0 with its destination on cell 14, the red one on cell 25 with its destination on 19.
+	/// </summary>
 	static GameObject FindPath()
 	{
-		return Screen<Canvas>("FindPath", GameScene.FINDPATH).gameObject;
+		FindPathMiniGameView view = Screen<FindPathMiniGameView>("FindPath", GameScene.FINDPATH);
+		GameObject screen = view.gameObject;
+		view.background = Node(screen, "Background");
+		for (int level = 0; level <= 10; level++) {
+			GameObject holder = Node(view.background, "Level", 0, 0, false);
+			GameObject grid = Node(holder, "Grid");
+			for (int cell = 0; cell < 30; cell++) {
+				GameObject block = Picture(grid, "Cell" + cell, 100 + 100 * (cell % 5), 100 + 100 * (cell / 5)).gameObject;
+				if (cell != 12) {
+					Box(block, 90, 90, false);
+				}
+			}
+			Node(holder, "Floor");
+			Node(holder, "Decor");
+			GameObject destinations = Node(holder, "Destinations");
+			Box(Picture(destinations, "BlueDestination", 500, 300).gameObject, 50, 50, false);
+			Box(Picture(destinations, "RedDestination", 500, 400).gameObject, 50, 50, false);
+			GameObject robots = Node(holder, "Robots");
+			Robot(robots, "BlueRobot", "blueRobot", 100, 100);
+			Robot(robots, "RedRobot", "redRobot", 100, 600);
+		}
+		view.rowPrefab = PathPiece("row");
+		view.columnPrefab = PathPiece("column");
+		view.curvedPath = new List<Sprite>();
+		view.curvedPositions = new List<RectTransform>();
+		GameObject curves = Node(screen, "CurvePositions");
+		for (int i = 1; i <= 4; i++) {
+			view.curvedPath.Add(new Sprite { name = "curve" + i });
+			view.curvedPositions.Add(Point(curves, "Curve" + i, 10 * i, -10 * i));
+		}
+		view.crash = new Sprite { name = "crash" };
+		view.time = Label(screen, "Time", "Time : 30");
+		view.startButton = Press(screen, "Start", view, "OnStartButtonClicked", null, 900, 100);
+		view.endPopUp = PopUp(view, "EndPopUp", "OnRestartButtonClicked", "OnNextButtonClicked", out view.replayEndPopUp, out view.nextEndPopUp);
+		view.failPopUp = PopUp(view, "FailPopUp", "OnRestartButtonClicked", "OnNextButtonClicked", out view.replayFailPopUp, out view.nextFailPopUp);
+		view.helpImage = Picture(screen, "Help").gameObject;
+		view.playButton = Press(view.helpImage, "Play", view, "OnPlayButtonClicked");
+		return screen;
+	}
+
+	/// <summary>A robot: its image at child 2 with the light, its drag handle at child 3.</summary>
+	static void Robot(GameObject parent, string name, string id, float x, float y)
+	{
+		GameObject robot = Node(parent, name, x, y);
+		robot.AddComponent<ApplicatorListener>().id = id;
+		robot.GetComponent<ApplicatorListener>().enabled = false;
+		Box(robot, 50, 50, false);
+		Node(robot, "Wheels");
+		Node(robot, "Shadow");
+		Picture(Picture(robot, "Body").gameObject, "Light");
+		GameObject handle = Picture(robot, "Handle").gameObject;
+		handle.AddComponent<ApplicatorListener>().id = id;
+		Box(handle, 10, 10);
+	}
+
+	static GameObject PathPiece(string name)
+	{
+		GameObject piece = Picture(null, name).gameObject;
+		piece.AddComponent<Canvas>();
+		return Engine.Prefab(piece);
 	}
 
 	static GameObject Wires()

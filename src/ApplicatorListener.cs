@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
@@ -29,6 +30,9 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
                     babyDressUp.OnBeginDragOfClothWithDirt();
                 }
                 break;
+            case GameUtils.FINDPATHSCENE_MODE:
+                FindObjectOfType<FindPathMiniGameView>().OnBeginDragRobot(id);
+                break;
         }
     }
 
@@ -47,6 +51,9 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
                 {
                     babyDressUp.OnEndDragOfCloth();
                 }
+                break;
+            case GameUtils.FINDPATHSCENE_MODE:
+                FindObjectOfType<FindPathMiniGameView>().OnEndDragOfRobot(id);
                 break;
         }
     }
@@ -87,6 +94,71 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
                     OnTriggerStay2D(other);
                 }
                 break;
+            case GameUtils.FINDPATHSCENE_MODE:
+                OnContactOnFindPath(other.gameObject);
+                break;
+        }
+    }
+
+    /// <summary>
+    /// The robot's own listener works while it walks; the drag handle's one builds the path cell by
+    /// cell. `id` names the robot this listener belongs to.
+    /// </summary>
+    void OnContactOnFindPath(GameObject other)
+    {
+        FindPathMiniGameView findPath = FindObjectOfType<FindPathMiniGameView>();
+        bool blue = id == "blueRobot";
+        GameObject robot = blue ? findPath.blueRobot : findPath.redRobot;
+        GameObject otherRobot = blue ? findPath.redRobot : findPath.blueRobot;
+        GameObject destination = blue ? findPath.blueDestination : findPath.redDestination;
+        Robots player = blue ? GameManager.instance.bluePlayer : GameManager.instance.redPlayer;
+
+        if (gameObject == robot)
+        {
+            // The other robot is deactivated by the crash, so the pair crashes only once.
+            if (other == otherRobot && otherRobot.activeSelf)
+            {
+                findPath.DestroyRobots();
+            }
+            else if (other == destination)
+            {
+                robot.SetActive(false);
+            }
+            else if (other == (blue ? findPath.redDestination : findPath.blueDestination))
+            {
+                findPath.DestroyRobot(id);
+            }
+        }
+        else if (other == robot)
+        {
+            findPath.DisableCollidersAndPath(id);
+        }
+        else if (other.transform.parent == findPath.blocks.transform && other.transform.position != robot.transform.position)
+        {
+            // The robot's own cell is left to the contact with the robot, which clears the path.
+            int cell = 0;
+            while (findPath.blocks.transform.GetChild(cell) != other.transform)
+            {
+                cell++;
+            }
+            List<int> path = player.GetRobotPath();
+            if (path.Count > 1 && cell == path[path.Count - 2])
+            {
+                player.SetLastTouchPosition(path[path.Count - 1]);
+                player.SetTouchPointPosition(cell);
+                findPath.RemoveBlocks(id);
+            }
+            else
+            {
+                player.SetLastTouchPosition(player.GetTouchPointPosition());
+                player.SetTouchPointPosition(cell);
+                player.SetRobotPath(cell);
+                findPath.CreatePath(id);
+                if (other.transform.position == destination.transform.position)
+                {
+                    findPath.BlinkLight(id);
+                }
+            }
         }
     }
 

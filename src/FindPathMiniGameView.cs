@@ -775,6 +775,7 @@ public class FindPathMiniGameView : MonoBehaviour
 
 	private void ReplaceSameScene()
 	{
+		GameManager.instance.replayPathFinding = true;
 		NavigationManager.instance.ReplaceScene(GameScene.FINDPATH);
 	}
 

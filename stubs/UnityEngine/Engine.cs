@@ -155,17 +155,22 @@ namespace UnityEngine
 			Frame();
 		}
 
-		/// <summary>Finds a scene object by a path of names from a root, e.g. "Canvas/Play".</summary>
+		/// <summary>
+		/// Finds a scene object by a path of names from a root, e.g. "Canvas/Play". Of children with
+		/// the same name, an active one is taken first.
+		/// </summary>
 		public static GameObject Find(string path)
 		{
-			string[] parts = path.Split(new[] { '/' }, 2);
-			foreach (GameObject root in SceneObjects().Where(g => g.transform.parent == null && g.name == parts[0])) {
-				Transform found = parts.Length == 1 ? root.transform : root.transform.Find(parts[1]);
-				if (found != null) {
-					return found.gameObject;
+			IEnumerable<Transform> level = SceneObjects().Where(g => g.transform.parent == null).Select(g => g.transform);
+			Transform found = null;
+			foreach (string part in path.Split('/')) {
+				found = level.Where(t => t.name == part).OrderBy(t => t.gameObject.activeSelf ? 0 : 1).FirstOrDefault();
+				if (found == null) {
+					return null;
 				}
+				level = found.children;
 			}
-			return null;
+			return found.gameObject;
 		}
 
 		static List<T> Handlers<T>(GameObject target)
@@ -212,8 +217,8 @@ namespace UnityEngine
 			foreach (var b in g.components.OfType<MonoBehaviour>().ToArray()) {
 				if (on) {
 					Wake(b);
-				} else if (b.enabled && b.awoken) {
-					Send(b, "OnDisable");
+				} else {
+					SetLive(b, false);
 				}
 			}
 			foreach (Transform child in g.transform.children.ToArray()) {
@@ -234,7 +239,16 @@ namespace UnityEngine
 				Send(b, "Awake");
 			}
 			if (b.enabled && b.gameObject.activeInHierarchy) {
-				Send(b, "OnEnable");
+				SetLive(b, true);
+			}
+		}
+
+		/// <summary>OnEnable when a behaviour comes to life, OnDisable when it stops, once each.</summary>
+		internal static void SetLive(MonoBehaviour b, bool live)
+		{
+			if (b.live != live) {
+				b.live = live;
+				Send(b, live ? "OnEnable" : "OnDisable");
 			}
 		}
 
@@ -366,8 +380,8 @@ namespace UnityEngine
 			var g = obj as GameObject;
 			if (g == null) {
 				var c = (Component)obj;
-				if (c is MonoBehaviour && ((MonoBehaviour)c).enabled && c.gameObject.activeInHierarchy) {
-					Send((MonoBehaviour)c, "OnDisable");
+				if (c is MonoBehaviour) {
+					SetLive((MonoBehaviour)c, false);
 				}
 				c.gameObject.components.Remove(c);
 				c.destroyed = true;

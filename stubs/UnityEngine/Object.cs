@@ -220,8 +220,9 @@ namespace UnityEngine
 					return;
 				}
 				isEnabled = value;
-				if (this is MonoBehaviour && go.activeInHierarchy && Engine.IsLive(go)) {
-					Engine.Send(this, value ? "OnEnable" : "OnDisable");
+				var b = this as MonoBehaviour;
+				if (b != null && b.awoken && go.activeInHierarchy && Engine.IsLive(go)) {
+					Engine.SetLive(b, value);
 				}
 			}
 		}
@@ -230,6 +231,7 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		[NonSerialized] internal bool awoken;
+		[NonSerialized] internal bool live;
 		[NonSerialized] internal bool started;
 
 		public void Invoke(string methodName, float time)
