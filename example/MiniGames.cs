@@ -75,9 +75,45 @@ public static partial class Scene
 		return Engine.Prefab(piece);
 	}
 
+	/// <summary>
+	/// Nine half wires on the left, each with a loose end at child 0, and their sockets on the
+	/// right in another order; a wire and its socket carry the same number in their names. The
+	/// hand and the great-job banner slide in along x.
+	/// </summary>
 	static GameObject Wires()
 	{
-		return Screen<Canvas>("Wires", GameScene.WIRES).gameObject;
+		WireMatchMiniGameView view = Screen<WireMatchMiniGameView>("Wires", GameScene.WIRES);
+		GameObject screen = view.gameObject;
+		view.halfWires = new List<GameObject>();
+		view.fullWires = new List<GameObject>();
+		GameObject sockets = Node(screen, "Sockets");
+		for (int i = 1; i <= 9; i++) {
+			GameObject wire = Picture(screen, "Wire" + i, 100, 100 * i).gameObject;
+			GameObject end = Picture(wire, "End", 100, 0).gameObject;
+			end.AddComponent<ApplicatorListener>();
+			Box(end, 20, 20);
+			view.halfWires.Add(wire);
+			view.fullWires.Add(Picture(screen, "FullWire" + i, 450, 100 * i, false).gameObject);
+			Box(Picture(sockets, "Socket" + i, 800, 100 * (10 - i)).gameObject, 60, 60);
+		}
+		view.batteryPoints = Node(screen, "Battery", 1000, 500);
+		for (int i = 0; i < 9; i++) {
+			GameObject point = Picture(view.batteryPoints, "Point" + i, 0, 40 * i, false).gameObject;
+			if (i == 3) {
+				Picture(point, "Empty");
+			}
+		}
+		view.percentage = Label(screen, "Percentage", "0%").gameObject;
+		view.greatPostion = Point(screen, "GreatPosition", 500, 500);
+		view.greatJob = Picture(screen, "GreatJob", 1500, 500).gameObject;
+		view.replay = Press(view.greatJob, "Replay", view, "OnReplaytButtonClick", null, -100, -100);
+		view.next = Press(view.greatJob, "Next", view, "OnNextButtonClicked", null, 100, -100);
+		view.transparentBackground = Picture(screen, "TransparentBackground", 0, 0, false).gameObject;
+		view.handPoint = Point(screen, "HandPoint", 800, 100);
+		view.hand = Picture(screen, "Hand", 200, 100, false).gameObject;
+		view.helpImage = Picture(screen, "Help").gameObject;
+		view.playButton = Press(view.helpImage, "Play", view, "OnPlayButtonClicked");
+		return screen;
 	}
 
 	static GameObject HitIt()

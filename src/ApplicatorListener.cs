@@ -12,6 +12,8 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
 
     public string id;
 
+    Vector3 dragStart;
+
     #region PUBLICFUNCTIONS
 
     public void OnBeginDrag(PointerEventData eventData)
@@ -32,6 +34,9 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
                 break;
             case GameUtils.FINDPATHSCENE_MODE:
                 FindObjectOfType<FindPathMiniGameView>().OnBeginDragRobot(id);
+                break;
+            case GameUtils.WIRESCENE_MODE:
+                dragStart = transform.position;
                 break;
         }
     }
@@ -54,6 +59,19 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
                 break;
             case GameUtils.FINDPATHSCENE_MODE:
                 FindObjectOfType<FindPathMiniGameView>().OnEndDragOfRobot(id);
+                break;
+            case GameUtils.WIRESCENE_MODE:
+                WireMatchMiniGameView wires = FindObjectOfType<WireMatchMiniGameView>();
+                // A wire end dropped on its own socket matches; anywhere else it goes back.
+                if (GameManager.instance.colliderNumber == Number(transform.parent.name))
+                {
+                    GameManager.instance.wireTag = wires.halfWires.IndexOf(transform.parent.gameObject);
+                    wires.OnWiresMatch();
+                }
+                else
+                {
+                    transform.position = dragStart;
+                }
                 break;
         }
     }
@@ -97,7 +115,30 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
             case GameUtils.FINDPATHSCENE_MODE:
                 OnContactOnFindPath(other.gameObject);
                 break;
+            case GameUtils.WIRESCENE_MODE:
+                if (other.name.StartsWith("Socket"))
+                {
+                    GameManager.instance.colliderNumber = Number(other.name);
+                }
+                break;
         }
+    }
+
+    void OnTriggerExit2D(Collider2D other)
+    {
+        if (enabled && GameManager.instance.currentScene == GameUtils.WIRESCENE_MODE && other.name.StartsWith("Socket"))
+        {
+            GameManager.instance.colliderNumber = -1;
+        }
+    }
+
+    /// <summary>
+    /// A wire and its socket carry the same number at the end of their names, e.g. "Wire3" and
+    /// "Socket3".
+    /// </summary>
+    static int Number(string name)
+    {
+        return int.Parse(name.Substring(name.TrimEnd("0123456789".ToCharArray()).Length));
     }
 
     /// <summary>
