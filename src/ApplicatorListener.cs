@@ -124,6 +124,29 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
         }
     }
 
+    /// <summary>
+    /// Called for every frame the contact lasts. Only the cotton on the dust acts on it: each frame
+    /// rubs a little more dirt away.
+    /// </summary>
+    void OnTriggerStay2D(Collider2D other)
+    {
+        if (!enabled)
+        {
+            return;
+        }
+
+        switch (GameManager.instance.currentScene)
+        {
+            case GameUtils.BABY_DRESSUP_SCENE:
+                BabyDressUpView babyDressUp = FindObjectOfType<BabyDressUpView>();
+                if (gameObject == babyDressUp.cloth && other.gameObject == babyDressUp.dust.gameObject)
+                {
+                    babyDressUp.OnCollsionClothWithDirt();
+                }
+                break;
+        }
+    }
+
     void OnTriggerExit2D(Collider2D other)
     {
         if (enabled && GameManager.instance.currentScene == GameUtils.WIRESCENE_MODE && other.name.StartsWith("Socket"))
@@ -200,29 +223,6 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
                     findPath.BlinkLight(id);
                 }
             }
-        }
-    }
-
-    /// <summary>
-    /// Called for every frame the contact lasts. Only the cotton on the dust acts on it: each frame
-    /// rubs a little more dirt away.
-    /// </summary>
-    void OnTriggerStay2D(Collider2D other)
-    {
-        if (!enabled)
-        {
-            return;
-        }
-
-        switch (GameManager.instance.currentScene)
-        {
-            case GameUtils.BABY_DRESSUP_SCENE:
-                BabyDressUpView babyDressUp = FindObjectOfType<BabyDressUpView>();
-                if (gameObject == babyDressUp.cloth && other.gameObject == babyDressUp.dust.gameObject)
-                {
-                    babyDressUp.OnCollsionClothWithDirt();
-                }
-                break;
         }
     }
 
