@@ -2,7 +2,6 @@
 // Only the members the game calls, doing the real work: lifecycle messages by reflection,
 // Instantiate that clones a hierarchy and remaps references into the clone, deferred Destroy.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
