@@ -179,9 +179,12 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
 
         if (gameObject == robot)
         {
-            // The other robot is deactivated by the crash, so the pair crashes only once.
+            // The other robot is deactivated by the crash, so the pair crashes only once. A crash
+            // ends the walk of the robot that crashed.
             if (other == otherRobot && otherRobot.activeSelf)
             {
+                iTween.Stop(robot);
+                iTween.Stop(otherRobot);
                 findPath.DestroyRobots();
             }
             else if (other == destination)
@@ -190,6 +193,7 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
             }
             else if (other == (blue ? findPath.redDestination : findPath.blueDestination))
             {
+                iTween.Stop(robot);
                 findPath.DestroyRobot(id);
             }
         }

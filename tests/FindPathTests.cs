@@ -71,15 +71,19 @@ public class FindPathTests
 	public void PathsThatMeetCrashTheRobots()
 	{
 		StartGame();
-		Lead("BlueRobot", 0, 5, 10, 15);
-		Lead("RedRobot", 25, 20, 15, 10);
+		// They meet head-on on row 4; the rest of blue's path would take it on to its destination.
+		Lead("BlueRobot", 0, 5, 10, 15, 20, 21, 22, 23, 18, 13, 14);
+		Lead("RedRobot", 25, 26, 27, 28, 29, 24, 23, 22);
 		Play.Tap("FindPath/Start");
-		Engine.Wait(4f);
+		Engine.Wait(8f);
 
 		Assert.Equal("crash", Play.Sprite(Level + "Robots/BlueRobot/Body"));
+		Assert.True(Play.Find(Level + "Robots/BlueRobot").activeSelf);
+		Assert.Equal(500f, Play.Find(Level + "Robots/BlueRobot").transform.position.y);
 		Assert.False(Play.Find(Level + "Robots/RedRobot").activeSelf);
 		Assert.Equal(1, Play.Count("sound: carCrashSound"));
 		Assert.Equal(Vector3.one, Play.Find("FindPath/FailPopUp").transform.localScale);
+		Assert.Equal(Vector3.zero, Play.Find("FindPath/EndPopUp").transform.localScale);
 		Assert.Equal(0, GameManager.instance.miniGamePlayed);
 	}
 
