@@ -104,12 +104,12 @@ public static partial class Scene
 			}
 		}
 		view.percentage = Label(screen, "Percentage", "0%").gameObject;
-		view.greatPostion = Point(screen, "GreatPosition", 500, 500);
+		view.greatPostion = Point(screen, "GreatPosition", 500, 400);
 		view.greatJob = Picture(screen, "GreatJob", 1500, 500).gameObject;
 		view.replay = Press(view.greatJob, "Replay", view, "OnReplaytButtonClick", null, -100, -100);
 		view.next = Press(view.greatJob, "Next", view, "OnNextButtonClicked", null, 100, -100);
 		view.transparentBackground = Picture(screen, "TransparentBackground", 0, 0, false).gameObject;
-		view.handPoint = Point(screen, "HandPoint", 800, 100);
+		view.handPoint = Point(screen, "HandPoint", 800, 900);
 		view.hand = Picture(screen, "Hand", 200, 100, false).gameObject;
 		view.helpImage = Picture(screen, "Help").gameObject;
 		view.playButton = Press(view.helpImage, "Play", view, "OnPlayButtonClicked");

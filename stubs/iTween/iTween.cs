@@ -1,7 +1,7 @@
 // Stand-in for the iTween tween plug-in: a small working replacement with the calls the game
 // makes. A tween is a component on the tweened object that runs over game time; it reads the
 // keys x, y, z, scale, amount, time, delay, easetype, looptype, oncomplete, oncompletetarget and
-// oncompleteparams. At its end it sends oncomplete to oncompletetarget; pingPong and loop never end.
+// oncompleteparams, whatever their case. At its end it sends oncomplete to oncompletetarget; pingPong and loop never end.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -65,7 +65,7 @@ public class iTween : MonoBehaviour
 	{
 		iTween tween = target.AddComponent<iTween>();
 		tween.kind = kind;
-		tween.args = args;
+		tween.args = new Hashtable(args, StringComparer.OrdinalIgnoreCase);
 	}
 
 	float Number(string key, float otherwise)
