@@ -78,7 +78,7 @@ public static partial class Scene
 	/// <summary>
 	/// Nine half wires on the left, each with a loose end at child 0, and their sockets on the
 	/// right in another order; a wire and its socket carry the same number in their names. The
-	/// hand and the great-job banner slide in along x.
+	/// hint hand points from wire 1's end to socket 1; the great-job banner slides in from the right.
 	/// </summary>
 	static GameObject Wires()
 	{

@@ -4,7 +4,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -185,10 +184,7 @@ namespace UnityEngine
 				return;
 			}
 			foreach (var b in components.OfType<MonoBehaviour>().ToArray()) {
-				MethodInfo m = Engine.FindMethod(b.GetType(), methodName);
-				if (m != null) {
-					m.Invoke(b, m.GetParameters().Length == 1 ? new[] { value } : null);
-				}
+				Engine.Send(b, methodName, value);
 			}
 		}
 	}
