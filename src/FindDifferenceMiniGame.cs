@@ -52,8 +52,9 @@ public class FindDifferenceMiniGame : MonoBehaviour {
 		if (timeCheck) 
 		{
 			// FixedUpdate runs at Unity's default fixed timestep of 0.02 s, so 50 ticks make one
-			// second; changing the timestep changes how long a second of the countdown lasts.
-			if(updateTimer == 50)
+			// second (the counter runs 0 to 49); changing the timestep changes how long a second of
+			// the countdown lasts.
+			if(updateTimer == 49)
 			{
 			timeCounterSeconds--;
 			time.text = timeCounterSeconds.ToString();

@@ -170,10 +170,10 @@ public class FindPathMiniGameView : MonoBehaviour
 		{
 			return;
 		}
-		// Counts fixed steps and takes one second off every 51 steps, since the counter runs 0 to
-		// 50 and then resets. At Unity's default fixed step of 0.02 s, that is about 1.02 s per
-		// displayed second.
-		if (updateTimer == 50)
+		// Counts fixed steps and takes one second off every 50 steps, since the counter runs 0 to
+		// 49 and then resets. At Unity's default fixed step of 0.02 s, that is 1 s per displayed
+		// second.
+		if (updateTimer == 49)
 		{
 			// The decrement happens inside the string, so the first tick shows 29 and the label is
 			// updated before the expiry check.
@@ -897,8 +897,9 @@ public class FindPathMiniGameView : MonoBehaviour
 			{
 				touchCollider.enabled = true;
 			}
+			int pathLength = GameManager.instance.bluePlayer.GetRobotPath().Count;
 			int removed = 0;
-			while (removed < GameManager.instance.bluePlayer.GetRobotPath().Count)
+			while (removed < pathLength)
 			{
 				GameManager.instance.bluePlayer.RemoveRobotPath();
 				removed++;
@@ -928,8 +929,9 @@ public class FindPathMiniGameView : MonoBehaviour
 			{
 				touchCollider.enabled = true;
 			}
+			int pathLength = GameManager.instance.redPlayer.GetRobotPath().Count;
 			int removed = 0;
-			while (removed < GameManager.instance.redPlayer.GetRobotPath().Count)
+			while (removed < pathLength)
 			{
 				GameManager.instance.redPlayer.RemoveRobotPath();
 				removed++;

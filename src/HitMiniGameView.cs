@@ -60,7 +60,7 @@ public class HitMiniGameView : MonoBehaviour {
 			// FixedUpdate runs at the physics rate, so counting 50 steps makes one in-game second
 			// only while Time.fixedDeltaTime is 0.02; changing that setting changes how fast the
 			// clock runs.
-			if(updateTimer == 50)
+			if(updateTimer == 49)
 			{
 				// The decrement happens inside the concatenation, so the label shows the value
 				// after one second has been taken off.
@@ -258,14 +258,12 @@ public class HitMiniGameView : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Called when the bat's swing to 60 degrees finishes. It swings back and scores 20 coins for
-	/// the germ.
+	/// Called when the bat's swing to 60 degrees finishes. It swings back and plays the germ's
+	/// kill sound.
 	/// </summary>
 	private void RotateBat()
 	{
 		RotateToFunction(bat, 0, 0.1f, iTween.EaseType.linear, iTween.LoopType.none);
-		coinsCounter += 20;
-		coins.text = "Coins : " + coinsCounter;
 		SoundManager.instance.PlayGermKillSound();
 		Invoke ("BatReset", 0.1f);
 	}
@@ -343,6 +341,10 @@ public class HitMiniGameView : MonoBehaviour {
 			case "Germ":
 				SoundManager.instance.PlayBatHitSound();
 				BatReset();
+				// The germ's 20 coins are scored at the tap, since a later tap's BatReset can stop
+				// the swing before RotateBat runs.
+				coinsCounter += 20;
+				coins.text = "Coins : " + coinsCounter;
 				iTween.Stop(item);
 				// Turns off the bin button so the same item can't be scored twice while its
 				// animations play.

@@ -58,24 +58,25 @@ public class ShowAdmobMethods : MonoBehaviour
 	}
 	// Use this for initialization
 	void Start () {
-		// Only the Android keys are passed here. The iOS key fields are never read in this file.
+		// On iOS the iOS keys are passed here, elsewhere the Android keys.
+		bool ios = Application.platform == RuntimePlatform.IPhonePlayer;
 		if (shouldRequestBanner) {
 			// The position is copied to a static first, because RequestBanner is static and reads
 			// only bannerLocation.
 			bannerLocation = bannerPosition;
-			RequestBanner(AdmobBannerKeyAndroid);
+			RequestBanner(ios ? AdmobBannerKeyIos : AdmobBannerKeyAndroid);
 		}
 		
 		if (shouldRequestInterstitial) {
 			// The key is stored so HandleInterstitialClosed can request a fresh ad with the same
 			// unit.
-			Adkey = AdmobInterstitialKeyAndroid;
-			RequestInterstitial (AdmobInterstitialKeyAndroid);
+			Adkey = ios ? AdmobInterstitialKeyIos : AdmobInterstitialKeyAndroid;
+			RequestInterstitial (Adkey);
 		}
 		
 		if (shouldRequestRewardedVideo) {
-			rewardkey = AdmobRewardedVideoKeyAndroid;
-			RequestRewardedVideo(AdmobRewardedVideoKeyAndroid);
+			rewardkey = ios ? AdmobRewardedVideoKeyIos : AdmobRewardedVideoKeyAndroid;
+			RequestRewardedVideo(rewardkey);
 		}
 	}
 	
@@ -195,7 +196,9 @@ public class ShowAdmobMethods : MonoBehaviour
 	public static void HandleInterstitialClosed(object sender, System.EventArgs args)
 	{
 		LogDebug(AD_TAG + "HandleInterstitialClosed event received");
-		// This keeps one interstitial ready after each close, using the key saved in Start.
+		// This keeps one interstitial ready after each close, using the key saved in Start. The
+		// closed one is destroyed first, so its native ad and handlers are released.
+		interstitial.Destroy();
 		RequestInterstitial(Adkey);
 	}
 	

@@ -378,13 +378,12 @@ public class SoundManager : MonoBehaviour
 		public void PlayBabyCryLoop (bool enable)
 		{
 				// Play is skipped while the source is already playing, so calling this every frame
-				// does not restart the loop. The null check only guards the play branch. With
-				// babyCry unassigned, calling with false still reaches Stop and throws.
+				// does not restart the loop. With babyCry unassigned, nothing is played or stopped.
 				if (babyCry && enable) {
 						if(!babyCry.isPlaying) {
 							babyCry.Play ();
 						}
-				} else {
+				} else if (babyCry) {
 						babyCry.Stop();
 				}
 		}
@@ -396,7 +395,7 @@ public class SoundManager : MonoBehaviour
 					if(!heartBeat.isPlaying) {
 						heartBeat.Play ();
 					}
-				} else {
+				} else if (heartBeat) {
 						heartBeat.Stop();
 				}
 		}
@@ -407,7 +406,7 @@ public class SoundManager : MonoBehaviour
 						if(!shower.isPlaying) {
 							shower.Play ();
 						}
-				} else {
+				} else if (shower) {
 						shower.Stop();
 				}
 		}
@@ -418,7 +417,7 @@ public class SoundManager : MonoBehaviour
 						if(!rubbing.isPlaying) {
 							rubbing.Play ();
 						}
-				} else {
+				} else if (rubbing) {
 						rubbing.Stop();
 				}
 		}
@@ -429,7 +428,7 @@ public class SoundManager : MonoBehaviour
 				if(!electricitySound.isPlaying) {
 					electricitySound.Play ();
 				}
-			} else {
+			} else if (electricitySound) {
 				electricitySound.Stop();
 			}
 		}
@@ -440,7 +439,7 @@ public class SoundManager : MonoBehaviour
 				if(!robotWalkBlue.isPlaying) {
 					robotWalkBlue.Play ();
  				}
-			} else {
+			} else if (robotWalkBlue) {
 				robotWalkBlue.Stop();
 			}
 		}
@@ -451,7 +450,7 @@ public class SoundManager : MonoBehaviour
 				if(!robotWalkRed.isPlaying) {
 					robotWalkRed.Play ();
 				}
-			} else {
+			} else if (robotWalkRed) {
 				robotWalkRed.Stop();
 			}
 		}

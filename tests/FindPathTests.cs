@@ -92,7 +92,7 @@ public class FindPathTests
 	{
 		StartGame();
 		Lead("BlueRobot", 0, 1);
-		Engine.Wait(30f);
+		Engine.Wait(29.9f);
 		Assert.Equal("Time : 1", Play.Find("FindPath/Time").GetComponent<Text>().text);
 		Engine.Wait(1.1f);
 

@@ -88,6 +88,22 @@ public class HitItTests
 	}
 
 	[Fact]
+	public void AGermScoresEvenWhenTheNextTapStopsTheBat()
+	{
+		StartGame(4);
+		Transform background = Play.Find("HitIt/Background").transform;
+		while (Enumerable.Range(0, 9).Count(bin => background.GetChild(bin).GetChild(0).tag == "Germ") < 2) {
+			Assert.NotEqual(0, Seconds());
+			Engine.Frame();
+		}
+		Engine.Tap(Item("Germ"));
+		Engine.Frame();
+		Engine.Tap(Item("Germ"));
+		Engine.Wait(0.5f);
+		Assert.Equal(40, Coins());
+	}
+
+	[Fact]
 	public void AHundredCoinsWinAndEightyFail()
 	{
 		foreach (int target in new[] { 80, 100 }) {

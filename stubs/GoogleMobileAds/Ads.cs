@@ -95,6 +95,9 @@ namespace GoogleMobileAds.Api
 		}
 
 		public void LoadAd(AdRequest request) { Load(adUnitId); }
+
+		/// <summary>There is no native ad here to release.</summary>
+		public void Destroy() { }
 	}
 
 	public class RewardBasedVideoAd : FullScreenAd

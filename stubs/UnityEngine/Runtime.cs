@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine (UnityEngine): time, input, storage, randomness, logs, URLs and
-// resources. What a device would show or play is printed through Engine.Print.
+// Stand-in for the Unity engine (UnityEngine): time, input, storage, randomness, logs, URLs, the
+// platform (an Android device) and resources. What a device would show or play is printed through
+// Engine.Print.
 using System;
 using System.Collections.Generic;
 
@@ -75,8 +76,13 @@ namespace UnityEngine
 		public static void LogError(object message) { Engine.Print("error: " + message); }
 	}
 
+	public enum RuntimePlatform { Android, IPhonePlayer }
+
 	public static class Application
 	{
+		/// <summary>The host stands in for an Android device.</summary>
+		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+
 		public static void OpenURL(string url) { Engine.Print("url: " + url); }
 	}
 
