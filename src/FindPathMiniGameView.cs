@@ -111,7 +111,7 @@ public class FindPathMiniGameView : MonoBehaviour
 	private void Start()
 	{
 		GameManager.instance.replayPathFinding = false;
-		GameManager.instance.currentScene = "FindPathScene";
+		GameManager.instance.currentScene = GameUtils.FINDPATHSCENE_MODE;
 		GameManager.instance.redPlayer = new Robots();
 		GameManager.instance.bluePlayer = new Robots();
 		timeCheck = false;
@@ -216,7 +216,7 @@ public class FindPathMiniGameView : MonoBehaviour
 		hashtable.Add("looptype", loopType);
 		hashtable.Add("delay", delayTime);
 		hashtable.Add("oncomplete", onCompleteFunction);
-		hashtable.Add("oncompletetarget", base.gameObject);
+		hashtable.Add("oncompletetarget", gameObject);
 		hashtable.Add("oncompleteparams", parameter);
 		iTween.MoveTo(moveObject, hashtable);
 	}
@@ -229,7 +229,7 @@ public class FindPathMiniGameView : MonoBehaviour
 		hashtable.Add("easetype", easeType);
 		hashtable.Add("looptype", loopType);
 		hashtable.Add("oncomplete", onCompleteFunction);
-		hashtable.Add("oncompletetarget", base.gameObject);
+		hashtable.Add("oncompletetarget", gameObject);
 		hashtable.Add("oncompleteparams", parameter);
 		iTween.RotateTo(rotateObject, hashtable);
 	}
@@ -243,7 +243,7 @@ public class FindPathMiniGameView : MonoBehaviour
 		hashtable.Add("easetype", easeType);
 		hashtable.Add("looptype", loopType);
 		hashtable.Add("oncomplete", onCompleteFunction);
-		hashtable.Add("oncompletetarget", base.gameObject);
+		hashtable.Add("oncompletetarget", gameObject);
 		hashtable.Add("oncompleteparams", parameter);
 		iTween.ScaleTo(scaleObject, hashtable);
 	}
@@ -400,8 +400,8 @@ public class FindPathMiniGameView : MonoBehaviour
 				blocks.transform.GetChild(GameManager.instance.bluePlayer.GetTouchPointPosition() - 5).GetComponent<BoxCollider2D>().enabled = true;
 			}
 			// The `% 5 != 4` test keeps a right step from wrapping to the next row. For example,
-			// from cell 9 it stops cell 10 being enabled. Line 362 does the same on the left edge
-			// with `% 5 != 0`.
+			// from cell 9 it stops cell 10 being enabled. The last check does the same on the left
+			// edge with `% 5 != 0`.
 			if (GameManager.instance.bluePlayer.GetTouchPointPosition() % 5 != 4 && GameManager.instance.bluePlayer.GetTouchPointPosition() + 1 < 30 && blocks.transform.GetChild(GameManager.instance.bluePlayer.GetTouchPointPosition() + 1).Find("blue") == null && blocks.transform.GetChild(GameManager.instance.bluePlayer.GetTouchPointPosition() + 1).GetComponent<BoxCollider2D>() != null)
 			{
 				blocks.transform.GetChild(GameManager.instance.bluePlayer.GetTouchPointPosition() + 1).GetComponent<BoxCollider2D>().enabled = true;
@@ -799,7 +799,7 @@ public class FindPathMiniGameView : MonoBehaviour
 			// jump of any other size adds no piece.
 			if (GameManager.instance.bluePlayer.GetTouchPointPosition() - GameManager.instance.bluePlayer.GetLastTouchPosition() == 1 || GameManager.instance.bluePlayer.GetTouchPointPosition() - GameManager.instance.bluePlayer.GetLastTouchPosition() == -1)
 			{
-				GameObject rowPath = Object.Instantiate(rowPrefab, blocks.transform.GetChild(GameManager.instance.bluePlayer.GetTouchPointPosition()).transform, false);
+				GameObject rowPath = Instantiate(rowPrefab, blocks.transform.GetChild(GameManager.instance.bluePlayer.GetTouchPointPosition()).transform, false);
 				// The path piece is half-transparent. It is named "blue" because every lookup of
 				// this robot's path uses `Find("blue")`.
 				rowPath.GetComponent<Image>().color = new Color(0.19607843f, 0.19607843f, 0.98039216f, 0.5f);
@@ -808,7 +808,7 @@ public class FindPathMiniGameView : MonoBehaviour
 			}
 			else if (GameManager.instance.bluePlayer.GetTouchPointPosition() - GameManager.instance.bluePlayer.GetLastTouchPosition() == 5 || GameManager.instance.bluePlayer.GetTouchPointPosition() - GameManager.instance.bluePlayer.GetLastTouchPosition() == -5)
 			{
-				GameObject columnPath = Object.Instantiate(columnPrefab, blocks.transform.GetChild(GameManager.instance.bluePlayer.GetTouchPointPosition()).transform, false);
+				GameObject columnPath = Instantiate(columnPrefab, blocks.transform.GetChild(GameManager.instance.bluePlayer.GetTouchPointPosition()).transform, false);
 				columnPath.GetComponent<Image>().color = new Color(0.19607843f, 0.19607843f, 0.98039216f, 0.5f);
 				columnPath.name = "blue";
 				columnPath.transform.SetAsLastSibling();
@@ -840,14 +840,14 @@ public class FindPathMiniGameView : MonoBehaviour
 			}
 			if (GameManager.instance.redPlayer.GetTouchPointPosition() - GameManager.instance.redPlayer.GetLastTouchPosition() == 1 || GameManager.instance.redPlayer.GetTouchPointPosition() - GameManager.instance.redPlayer.GetLastTouchPosition() == -1)
 			{
-				GameObject rowPath = Object.Instantiate(rowPrefab, blocks.transform.GetChild(GameManager.instance.redPlayer.GetTouchPointPosition()).transform, false);
+				GameObject rowPath = Instantiate(rowPrefab, blocks.transform.GetChild(GameManager.instance.redPlayer.GetTouchPointPosition()).transform, false);
 				rowPath.GetComponent<Image>().color = new Color(0.98039216f, 0.09803922f, 0.09803922f, 0.5f);
 				rowPath.name = "red";
 				rowPath.transform.SetAsLastSibling();
 			}
 			else if (GameManager.instance.redPlayer.GetTouchPointPosition() - GameManager.instance.redPlayer.GetLastTouchPosition() == 5 || GameManager.instance.redPlayer.GetTouchPointPosition() - GameManager.instance.redPlayer.GetLastTouchPosition() == -5)
 			{
-				GameObject columnPath = Object.Instantiate(columnPrefab, blocks.transform.GetChild(GameManager.instance.redPlayer.GetTouchPointPosition()).transform, false);
+				GameObject columnPath = Instantiate(columnPrefab, blocks.transform.GetChild(GameManager.instance.redPlayer.GetTouchPointPosition()).transform, false);
 				columnPath.GetComponent<Image>().color = new Color(0.98039216f, 0.09803922f, 0.09803922f, 0.5f);
 				columnPath.name = "red";
 				columnPath.transform.SetAsLastSibling();
@@ -879,7 +879,7 @@ public class FindPathMiniGameView : MonoBehaviour
 			{
 				if (blocks.transform.GetChild(k).Find("blue"))
 				{
-					Object.Destroy(blocks.transform.GetChild(k).transform.Find("blue").gameObject);
+					Destroy(blocks.transform.GetChild(k).transform.Find("blue").gameObject);
 				}
 			}
 			for (int j = 0; j < blocks.transform.childCount; j++)
@@ -913,7 +913,7 @@ public class FindPathMiniGameView : MonoBehaviour
 			{
 				if (blocks.transform.GetChild(i).Find("red"))
 				{
-					Object.Destroy(blocks.transform.GetChild(i).transform.Find("red").gameObject);
+					Destroy(blocks.transform.GetChild(i).transform.Find("red").gameObject);
 				}
 			}
 			for (int j = 0; j < blocks.transform.childCount; j++)
@@ -1091,7 +1091,7 @@ public class FindPathMiniGameView : MonoBehaviour
 		case "blueRobot":
 			// The piece on the last touched cell is destroyed first, and then the colliders are
 			// rebuilt and the path shortened. SetPathForRemoval relies on the shortened path.
-			Object.Destroy(blocks.transform.GetChild(GameManager.instance.bluePlayer.GetLastTouchPosition()).transform.Find("blue").gameObject);
+			Destroy(blocks.transform.GetChild(GameManager.instance.bluePlayer.GetLastTouchPosition()).transform.Find("blue").gameObject);
 			SetAllCollidersOff("blueRobot");
 			SetAdjacentPositionCollidersOfRemoveBlocks("blueRobot");
 			if (GameManager.instance.bluePlayer.GetRobotPath().Count > 1)
@@ -1113,7 +1113,7 @@ public class FindPathMiniGameView : MonoBehaviour
 			SetPathForRemoval("blueRobot");
 			break;
 		case "redRobot":
-			Object.Destroy(blocks.transform.GetChild(GameManager.instance.redPlayer.GetLastTouchPosition()).transform.Find("red").gameObject);
+			Destroy(blocks.transform.GetChild(GameManager.instance.redPlayer.GetLastTouchPosition()).transform.Find("red").gameObject);
 			SetAllCollidersOff("redRobot");
 			SetAdjacentPositionCollidersOfRemoveBlocks("redRobot");
 			if (GameManager.instance.redPlayer.GetRobotPath().Count > 1)
