@@ -187,7 +187,7 @@ public class NavigationManager : MonoBehaviour {
 	/// </summary>
 	GameObject GetGameSceneInstance (GameObject prefab)
 	{
-		GameObject	sceneInstance = Instantiate(prefab) as GameObject;
+		GameObject	sceneInstance = Instantiate(prefab);
 
 		// Resets the name so it drops the "(Clone)" suffix Unity adds.
 		sceneInstance.name								= prefab.name;

@@ -65,22 +65,22 @@ public class ParticleManager : MonoBehaviour {
 
 		switch (id) {
 			case "sparkle":
-				GameObject	finalSparkle		= (GameObject)Instantiate(sparkle, positionFinal, Quaternion.identity);
+				GameObject	finalSparkle		= Instantiate(sparkle, positionFinal, Quaternion.identity);
 
 				Destroy(finalSparkle, 2.0f);
 				break;
 			case "pinkSparkle":
-				GameObject	finalPinkSparkle	= (GameObject)Instantiate(pinkSparkle, positionFinal, Quaternion.identity);
+				GameObject	finalPinkSparkle	= Instantiate(pinkSparkle, positionFinal, Quaternion.identity);
 
 				Destroy(finalPinkSparkle, 2.0f);
 				break;
 			case "levelComplete":
-				GameObject	finalCompleteFeedback	= (GameObject)Instantiate(levelComplete, positionFinal, Quaternion.identity);
+				GameObject	finalCompleteFeedback	= Instantiate(levelComplete, positionFinal, Quaternion.identity);
 
 				Destroy(finalCompleteFeedback, 2.0f);
 				break;
 			case "smoke":
-				GameObject	finalSmokeFeedback	= (GameObject)Instantiate(smoke, positionFinal, Quaternion.identity);
+				GameObject	finalSmokeFeedback	= Instantiate(smoke, positionFinal, Quaternion.identity);
 
 				// Smoke lasts 0.3 s; the other effects last 2 s.
 				Destroy(finalSmokeFeedback, 0.3f);
@@ -96,7 +96,7 @@ public class ParticleManager : MonoBehaviour {
 	{
 		Vector3	positionFinal = particlePosition.transform.position;
 
-		GameObject	finalSparkle		= (GameObject)Instantiate(hitItSparkle, positionFinal, Quaternion.identity);
+		GameObject	finalSparkle		= Instantiate(hitItSparkle, positionFinal, Quaternion.identity);
 
 		Destroy(finalSparkle, 1.0f);
 
