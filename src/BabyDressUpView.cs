@@ -62,7 +62,7 @@ public class BabyDressUpView : MonoBehaviour
     void Start()
     {
 
-        GameManager.instance.currentScene = "BabyDressUp";
+        GameManager.instance.currentScene = GameUtils.BABY_DRESSUP_SCENE;
         // The short delay leaves one more frame for other objects to finish their own startup
         // before the view is set up.
         Invoke("SetViewContents", 0.1f);

@@ -106,7 +106,7 @@ public class GameManager : MonoBehaviour {
 		// Only a single touch is reported, so drags and taps never see a second finger.
 		Input.multiTouchEnabled			= false;
 		characterSelected				= 0;
-		markerMod						= "FirstDrag";
+		markerMod						= GameUtils.MARKER_MODE_FIRSTDRAG;
 		levelSelectionPosition1			= 0;
 		levelSelectionPosition2			= 0;
 		levelSelectionPosition3			= 0;
