@@ -79,7 +79,7 @@ public class HitMiniGameView : MonoBehaviour {
 					if(coinsCounter >= 100)
 					{
 						SoundManager.instance.PlayGreatJobSound();
-						ScaleToFunction (endPopUp , 1f, 0.5f, iTween.EaseType.linear, iTween.LoopType.none);;
+						ScaleToFunction (endPopUp , 1f, 0.5f, iTween.EaseType.linear, iTween.LoopType.none);
 						GameManager.instance.miniGamePlayed = 2;
 					}
 					else
