@@ -92,15 +92,14 @@ public class ShowAdmobMethods : MonoBehaviour
 
 	public static void RequestBanner(string key)
 	{
-		string adUnitId = key;
 		// If bannerLocation is neither Top nor Bottom, no view is created. LoadAd then runs on the
 		// previous bannerView, or on null the first time.
 		switch (bannerLocation) {
 		case BannerPostion.Top:
-			bannerView = new BannerView (adUnitId, AdSize.SmartBanner, AdPosition.Top);
+			bannerView = new BannerView (key, AdSize.SmartBanner, AdPosition.Top);
 			break;
 		case BannerPostion.Bottom:
-			bannerView = new BannerView (adUnitId, AdSize.SmartBanner, AdPosition.Bottom);
+			bannerView = new BannerView (key, AdSize.SmartBanner, AdPosition.Bottom);
 			break;
 		default:
 			break;
@@ -110,10 +109,9 @@ public class ShowAdmobMethods : MonoBehaviour
 	}
 	public static void RequestInterstitial(string key)
 	{
-		string adUnitId = key;
 		// An interstitial can be shown only once, so each request builds a new object. The
 		// handlers are attached to that new object.
-		interstitial = new InterstitialAd(adUnitId);
+		interstitial = new InterstitialAd(key);
 		
 		AdRequest request = new AdRequest.Builder().Build();
 		
